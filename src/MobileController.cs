@@ -78,9 +78,7 @@ public class MobileController : MonoBehaviour {
                camCtrl.thirdPersonActive = true;
                 PlayerModel.SetActive(true);
         }
-            // GetKeyDown is true only on the frame the key goes down, so sprintHold stays set for
-            // a single frame per press.
-            if (Input.GetKeyDown("k")) { sprintHold = true; } else { sprintHold = false; }
+            if (Input.GetKey("k")) { sprintHold = true; } else { sprintHold = false; }
         }
     }
 
