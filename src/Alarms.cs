@@ -34,9 +34,6 @@ public class Alarms : MonoBehaviour {
             other.GetComponent<AudioSource>().Play();
             IsAlarmLaser = true;
         }
-        // Both flags reset before this method returns, so each later entry plays its sound again.
-        IsAlarmMine = false;
-        IsAlarmLaser = false;
         if (other.tag == "HelpUs")
         {
             foreach (GameObject go in Famly)

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -76,5 +77,15 @@ public class SceneTests
         Run("release q\nFiring true\nhold w\nframe", "thirdPersonActive=True fireHold=False");
         Run("hold k\nframe", "sprintHold=True");
         Run("frame", "sprintHold=True");
+    }
+
+    [Fact]
+    public void AlarmsSoundOnceAndTheFamilyAnswersHelpUs()
+    {
+        foreach (var tag in new[] { "MineSound", "MineSound", "LaserSound", "LaserSound", "HelpUs", "Player" })
+            scene.Run("enter " + tag);
+        var sources = GameObject.scene.Select(go => go.GetComponent<AudioSource>()).Where(source => source != null);
+        Assert.Equal("MineSound=1 LaserSound=1 HelpUs=0 Mother=1 Sister=1",
+            string.Join(" ", sources.Select(source => $"{source.gameObject.name}={source.plays}")));
     }
 }
