@@ -97,7 +97,7 @@ public class MobileController : MonoBehaviour {
                 // FireT is set.
                 if (PlayerPrefs.GetInt("Tutorial") == 1 && !Tutorial.FireT)
                 {
-                  StartCoroutine(ReloadT());
+                  StartCoroutine(FireT());
                 }
         } else {
             fireHold = false;
@@ -114,10 +114,10 @@ public class MobileController : MonoBehaviour {
     public void Reloading(bool reloading) {
         if (reloading) {
               reloadPress = true;
-            // The reload press schedules the jump step, which also moves the tutorial stage to 2.
+            // The reload press schedules the crouch step, which also moves the tutorial stage to 2.
             if (PlayerPrefs.GetInt("Tutorial") == 1 && !Tutorial.ReloadT)
             {
-                StartCoroutine(jumpT());
+                StartCoroutine(CrouchT());
             } 
         } else {
                    reloadPress = false;
@@ -196,17 +196,17 @@ public class MobileController : MonoBehaviour {
    
 
    
-    IEnumerator ReloadT()
+    IEnumerator FireT()
     {
         yield return new WaitForSeconds(2f);
         Tutorial.FireT = true;
     }
-    IEnumerator proneT()
+    IEnumerator ReloadT()
     {
         yield return new WaitForSeconds(2f);
         Tutorial.ReloadT = true;
     }
-    IEnumerator crouchT()
+    IEnumerator ProneT()
     {
         yield return new WaitForSeconds(2f);
         Tutorial.ProneT = true;
@@ -215,7 +215,7 @@ public class MobileController : MonoBehaviour {
     /// After two seconds, sets CrouchT and ends stage 1, so the checks against 1 above stop
     /// passing.
     /// </summary>
-    IEnumerator jumpT()
+    IEnumerator CrouchT()
     {
         yield return new WaitForSeconds(2f);
         Tutorial.CrouchT = true;
