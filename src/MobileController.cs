@@ -78,7 +78,7 @@ public class MobileController : MonoBehaviour {
                camCtrl.thirdPersonActive = true;
                 PlayerModel.SetActive(true);
         }
-            if (Input.GetKey("k")) { sprintHold = true; } else { sprintHold = false; }
+            if (Input.GetKey("k")) { sprintHold = true; } else if (Input.GetKeyUp("k")) { sprintHold = false; }
         }
     }
 

@@ -77,6 +77,8 @@ public class SceneTests
         Run("release q\nFiring true\nhold w\nframe", "thirdPersonActive=True fireHold=False");
         Run("hold k\nframe", "sprintHold=True");
         Run("frame", "sprintHold=True");
+        Run("release k\nframe", "sprintHold=False");
+        Run("Sprint true\nframe", "sprintHold=True");
     }
 
     [Fact]

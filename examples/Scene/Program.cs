@@ -53,8 +53,8 @@ public class Scene
             case "enter": player.SendMessage("OnTriggerEnter", GameObject.FindWithTag(words[1]).GetComponent<Collider>()); break;
             case "plate": plate.isOn = bool.Parse(words[1]); break;
             case "hold": Input.held.Add(words[1]); break;
-            case "release": Input.held.Remove(words[1]); break;
-            case "frame": Send("Update"); break;
+            case "release": Input.held.Remove(words[1]); Input.released.Add(words[1]); break;
+            case "frame": Send("Update"); Input.released.Clear(); break;
             case "wait": Time.Advance(float.Parse(words[1])); break;
             default: controls.gameObject.SendMessage(words[0], words.Length > 1 ? bool.Parse(words[1]) : null); break;
         }

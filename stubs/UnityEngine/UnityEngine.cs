@@ -81,7 +81,10 @@ namespace UnityEngine
     {
         /// <summary>The keys and mouse buttons the host holds down: "q", "k", "mouse0".</summary>
         public static readonly HashSet<string> held = new HashSet<string>();
+        /// <summary>The keys let go since the last frame.</summary>
+        public static readonly HashSet<string> released = new HashSet<string>();
         public static bool GetKey(string name) => held.Contains(name);
+        public static bool GetKeyUp(string name) => released.Contains(name);
         public static bool GetKey(KeyCode key) => GetKey(key.ToString().ToLower());
         public static bool GetMouseButton(int button) => GetKey("mouse" + button);
     }
